@@ -3,6 +3,20 @@ using System.Windows.Forms;
 
 namespace yse2txt
 {
+    static class Program
+    {
+        /// <summary>
+        /// アプリケーションのメイン エントリ ポイントです。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new FrmMain());
+        }
+    }
+
     public partial class FrmMain : Form
     {
         private TextBox         txtYDFFilePath;
