@@ -61,7 +61,7 @@ namespace yse2txt
                 // GB.
                 originalFileContent = originalFileReader.ReadBytes( (Int32)originalFileSize );
             }
-            catch (System.IO.IOException ex)
+            catch (System.Exception ex) when (ex is System.IO.IOException || ex is System.UnauthorizedAccessException)
             {
                 this._out( "入力ファイル"+path+"の読み込みに失敗しました："+ex.Message );
                 return;
@@ -83,9 +83,9 @@ namespace yse2txt
                 convertedFileInfo = new System.IO.FileInfo( originalFileInfo.DirectoryName + "\\converted.txt" );
                 convertedFileWriter = new System.IO.StreamWriter( convertedFileInfo.Open(System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.ReadWrite) );
             }
-            catch (System.IO.IOException ex)
+            catch (System.Exception ex) when (ex is System.IO.IOException || ex is System.UnauthorizedAccessException)
             {
-                this._out( "出力ファイル"+convertedFileInfo.FullName+"のオープンに失敗しました："+ex.Message );
+                this._out( "出力ファイル"+originalFileInfo.DirectoryName+"\\converted.txtのオープンに失敗しました："+ex.Message );
                 return;
             }
 
@@ -95,7 +95,8 @@ namespace yse2txt
             while (seekPos < originalFileSize)
             {
                 // ヘッダー検出
-                if ((originalFileContent[seekPos] == (byte)'\\') // '\'がseekPosの位置にあり
+                if ((seekPos >= 2) && (seekPos + 1 < originalFileSize) // 前に長さの2バイト、後に1バイトがあり
+                    &&(originalFileContent[seekPos] == (byte)'\\') // '\'がseekPosの位置にあり
                     &&( ((originalFileContent[seekPos+1] == (byte)'0') // かつ'0' or '1'が次
                         ||(originalFileContent[seekPos+1] == (byte)'1'))
                       )
@@ -107,6 +108,12 @@ namespace yse2txt
                     Byte se1 = originalFileContent[seekPos-2];
                     Byte se2 = originalFileContent[seekPos-1];
                     int seekEnd = (int)se1 + (int)se2 * 256;
+                    // A zero length, or one that runs past the end of the file, marks no entry: step on.
+                    if ((0 == seekEnd) || (seekEnd > originalFileSize - seekPos))
+                    {
+                        seekPos = seekPos + 1;
+                        continue;
+                    }
                     // シーク終了位置検出、シフトJISとしてStringで処理
                     String meaning = encodingSJIS.GetString(originalFileContent, (int)seekPos, seekEnd);
                     // Jumps past the whole entry, so the scan resumes right after it instead of
@@ -115,10 +122,10 @@ namespace yse2txt
                     // 読み方解析
                     String yomikata = "";
                     // An entry ending in "\e" is followed by a one-byte reading length (0–255) and
-                    // then that many Shift-JIS bytes.
-                    if (meaning.EndsWith("\\e"))
+                    // then that many Shift-JIS bytes, cut at the end of the file.
+                    if (meaning.EndsWith("\\e") && (seekPos < originalFileSize))
                     {
-                        Byte yomiEnd = originalFileContent[seekPos];
+                        Byte yomiEnd = (Byte)System.Math.Min(originalFileContent[seekPos], originalFileSize - seekPos - 1);
                         seekPos ++;
                         yomikata = encodingSJIS.GetString(originalFileContent, (int)seekPos, (int)yomiEnd);
                         seekPos += yomiEnd;    

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -75,6 +76,43 @@ namespace yse2txt.Tests
             Assert.Equal(new[] { "\\0日本\\e\tにほん", "\\1abc", "\\0xyz\\e" },
                          System.IO.File.ReadAllLines(System.IO.Path.Combine(this.dir, "converted.txt")));
             Assert.EndsWith("Hit No.0001 at 000017/000028\r\nHit No.0002 at 00001E/000028\r\nHit No.0003 at 000028/000028\r\nConvert Complete.\r\n", this.Log);
+        }
+
+        [Fact]
+        public void GoStepsOverMarkersWithNoRoomForAnEntry()
+        {
+            byte[] entry = Entry(System.Text.Encoding.ASCII.GetBytes("\\0abc\\e"));
+            // 1: 先頭の印、長さ0の印、残りを超える長さの印、途中で切れた読み 2: 読みの長さなしで終わるエントリ 3: 末尾の'\'
+            byte[][] files =
+            {
+                new byte[] { (byte)'\\', (byte)'0', 0, 0, (byte)'\\', (byte)'1', 0xFF, 0, (byte)'\\', (byte)'0' }
+                    .Concat(entry).Concat(new byte[] { 5, (byte)'x', (byte)'y' }).ToArray(),
+                entry,
+                new byte[] { (byte)'a', (byte)'b', (byte)'\\' },
+            };
+            String[][] expected = { new[] { "\\0abc\\e\txy" }, new[] { "\\0abc\\e" }, new String[0] };
+            String path = System.IO.Path.Combine(this.dir, "sample.ydf");
+            for (int i = 0; i < files.Length; i++)
+            {
+                System.IO.File.WriteAllBytes(path, files[i]);
+
+                this.ClickGO(path);
+
+                Assert.Equal(expected[i], System.IO.File.ReadAllLines(System.IO.Path.Combine(this.dir, "converted.txt")));
+            }
+        }
+
+        [Fact]
+        public void GoLogsOutputThatCannotBeOpened()
+        {
+            String path = System.IO.Path.Combine(this.dir, "sample.ydf");
+            System.IO.File.WriteAllBytes(path, new byte[0]);
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(this.dir, "converted.txt"));
+
+            this.ClickGO(path);
+
+            Assert.Contains("出力ファイル" + this.dir + "\\converted.txtのオープンに失敗しました：", this.Log);
+            Assert.DoesNotContain("Convert Complete.", this.Log);
         }
 
         [Fact]
