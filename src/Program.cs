@@ -105,9 +105,7 @@ namespace yse2txt
                     // The two bytes just before the marker hold the entry length, low byte first;
                     // e.g. 0x34 then 0x01 gives 0x34 + 0x01*256 = 308 bytes, counted from the
                     // backslash itself.
-                    Byte se1 = originalFileContent[seekPos-2];
-                    Byte se2 = originalFileContent[seekPos-1];
-                    int seekEnd = (int)se1 + (int)se2 * 256;
+                    int seekEnd = originalFileContent[seekPos-2] + originalFileContent[seekPos-1] * 256;
                     // A zero length, or one that runs past the end of the file, marks no entry: step on.
                     if ((0 == seekEnd) || (seekEnd > originalFileSize - seekPos))
                     {
@@ -127,7 +125,7 @@ namespace yse2txt
                     {
                         Byte yomiEnd = (Byte)System.Math.Min(originalFileContent[seekPos], originalFileSize - seekPos - 1);
                         seekPos ++;
-                        yomikata = encodingSJIS.GetString(originalFileContent, (int)seekPos, (int)yomiEnd);
+                        yomikata = encodingSJIS.GetString(originalFileContent, (int)seekPos, yomiEnd);
                         seekPos += yomiEnd;    
                     }
 
