@@ -105,28 +105,28 @@ namespace yse2txt
                     // The two bytes just before the marker hold the entry length, low byte first;
                     // e.g. 0x34 then 0x01 gives 0x34 + 0x01*256 = 308 bytes, counted from the
                     // backslash itself.
-                    int seekEnd = originalFileContent[seekPos-2] + originalFileContent[seekPos-1] * 256;
+                    int entryLength = originalFileContent[seekPos-2] + originalFileContent[seekPos-1] * 256;
                     // A zero length, or one that runs past the end of the file, marks no entry: step on.
-                    if ((0 == seekEnd) || (seekEnd > originalFileSize - seekPos))
+                    if ((0 == entryLength) || (entryLength > originalFileSize - seekPos))
                     {
                         seekPos = seekPos + 1;
                         continue;
                     }
                     // シーク終了位置検出、シフトJISとしてStringで処理
-                    String meaning = encodingSJIS.GetString(originalFileContent, (int)seekPos, seekEnd);
+                    String meaning = encodingSJIS.GetString(originalFileContent, (int)seekPos, entryLength);
                     // Jumps past the whole entry, so the scan resumes right after it instead of
                     // matching markers inside the entry text.
-                    seekPos += seekEnd;
+                    seekPos += entryLength;
                     // 読み方解析
                     String yomikata = "";
                     // An entry ending in "\e" is followed by a one-byte reading length (0–255) and
                     // then that many Shift-JIS bytes, cut at the end of the file.
                     if (meaning.EndsWith("\\e") && (seekPos < originalFileSize))
                     {
-                        Byte yomiEnd = (Byte)System.Math.Min(originalFileContent[seekPos], originalFileSize - seekPos - 1);
+                        Byte yomiLength = (Byte)System.Math.Min(originalFileContent[seekPos], originalFileSize - seekPos - 1);
                         seekPos ++;
-                        yomikata = encodingSJIS.GetString(originalFileContent, (int)seekPos, yomiEnd);
-                        seekPos += yomiEnd;    
+                        yomikata = encodingSJIS.GetString(originalFileContent, (int)seekPos, yomiLength);
+                        seekPos += yomiLength;    
                     }
 
                     hitCounter++;
